@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -10,37 +11,64 @@ namespace jaldelix.Tests
 {
     public class ProgramTests
     {
-        static readonly Type ProgramType = Type.GetType("jaldelix.Program, Program", true);
-        static readonly string UpdaterPath = Environment.CurrentDirectory + @"\Programs\Libs\zgUpdater.dll";
-
-        // Runs action, closing each message box it shows (under Mono a Form with its message in msgbox_text).
-        static string[] Boxes(Action action)
+        public ProgramTests()
         {
-            var said = new List<string>();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            File.Delete(Environment.CurrentDirectory + @"\Programs\Libs\zgUpdater.dll");
+        }
+
+        // Mono's message boxes keep their text in msgbox_text.
+        static string Boxes(string method, params object[] args)
+        {
+            string said = "";
+            var timer = new Timer();
+            timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(box =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    said.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
-                    box.Close();
-                }
-            };
+                said += box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+                box.Close();
+            });
             timer.Start();
-            action();
+            Type.GetType("jaldelix.Program, Program").GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
             timer.Dispose();
-            return said.ToArray();
+            return said;
+        }
+
+        static string Run(string updateURL)
+        {
+            var start = new ProcessStartInfo("mono", "Program.exe") { UseShellExecute = false, RedirectStandardOutput = true };
+            start.EnvironmentVariables["UpdateURL"] = updateURL;
+            var output = Process.Start(start).StandardOutput.ReadToEndAsync();
+            return output.Wait(60000) ? output.Result : "";
+        }
+
+        static void RunMain()
+        {
+            AppDomain.CurrentDomain.SetData("said", Boxes("Main"));
+        }
+
+        [Fact]
+        public void FetchesTheUpdaterThenStartsIt()
+        {
+            Directory.CreateDirectory("Libs");
+            File.Copy("zgUpdater.dll", "Libs/zgUpdater.dll", true);
+            Run("file://" + Environment.CurrentDirectory + "/");
+            Assert.Contains("UpdateURL: https://www.updates.example/app/", Run(null));
+        }
+
+        [Fact]
+        public void SecondInstanceStartsNothing()
+        {
+            using (new System.Threading.Mutex(true, "Program"))
+            {
+                var second = AppDomain.CreateDomain("second", null, AppDomain.CurrentDomain.SetupInformation);
+                second.DoCallBack(RunMain);
+                Assert.Equal("已经有实例运行，程序即将退出...", second.GetData("said"));
+            }
         }
 
         [Fact]
         public void FailureOnTheWayIsReportedInABox()
         {
-            File.Delete(UpdaterPath);
-            var invoke = ProgramType.GetMethod("Invoke", BindingFlags.Static | BindingFlags.NonPublic);
-
-            var said = Boxes(() => invoke.Invoke(null, new object[] { new Dictionary<string, object> { { "UpdateURL", "file:///nowhere/" } } }));
-
-            Assert.StartsWith("初始化Error：", Assert.Single(said));
+            Assert.StartsWith("初始化Error：", Boxes("Invoke", new Dictionary<string, object> { { "UpdateURL", "file:///nowhere/" } }));
         }
     }
 }

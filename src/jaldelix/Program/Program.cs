@@ -30,7 +30,7 @@ namespace jaldelix
 
             Invoke(new Dictionary<string, object>()
             {
-                {"UpdateURL", ISPRODCT ? "https://www.updates.example/app/":"https://dev.updates.example/app/"},
+                {"UpdateURL", Environment.GetEnvironmentVariable("UpdateURL") ?? (ISPRODCT ? "https://www.updates.example/app/":"https://dev.updates.example/app/")},
                 {"DefaultConfigURL", ISPRODCT ? "kwwsv=22}j}q1}kdqjjxl}klqdqj1frp2}j}q0vhwwlqjv" :"kwwsv=22ghy1}kdqjjxl}klqdqj1frp2}j}q0vhwwlqjv"},
                 {"Authorization", "Bearer <AUTH_TOKEN>"},
                 {"top", Resources.top},
