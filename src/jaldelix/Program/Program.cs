@@ -51,8 +51,7 @@ namespace jaldelix
                 if (!File.Exists(filePath))
                 {
                     string fileURL = dics["UpdateURL"].ToString() + "Libs/zgUpdater.dll";
-                    WebClient web = new WebClient();
-                    web.DownloadFile(fileURL, filePath);
+                    new WebClient().DownloadFile(fileURL, filePath);
                 }
                 var assembly = Assembly.Load(File.ReadAllBytes(filePath));
                 if (assembly == null)
@@ -69,8 +68,7 @@ namespace jaldelix
                 {
                     return;
                 }
-                object[] vs = new object[] { dics };
-                method.Invoke(null, vs);
+                method.Invoke(null, new object[] { dics });
             }
             catch (Exception e)
             {
